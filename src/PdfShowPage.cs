@@ -953,7 +953,7 @@ namespace pdfebookcutter
         public void GetPageSize()
         {
             IEnumerable<SD.RectangleF> sizes = PageNums.Select(p => Reader.GetPageSize(p))
-                .Select(r => ToRectangle(r));
+                .Select(r => Normalize(ToRectangle(r)));
             // Empty is the seed, and each page size replaces it or is joined to it, so AnyBox
             // becomes the union of every page's box.
             AnyBox = sizes.Aggregate(SD.RectangleF.Empty,

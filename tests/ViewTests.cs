@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using pdfebookcutter;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace pdfebookcutter.Tests
+{
+    public class ViewTests
+    {
+        /// <summary>
+        /// Writes a PDF with one page a height, 400 wide, each with two text columns and an image.
+        /// </summary>
+        public static string MakePdf(params float[] Heights)
+        {
+            var path = Path.GetTempFileName();
+            var document = new Document(new Rectangle(400, Heights[0]));
+            var writer = PdfWriter.GetInstance(document, new FileStream(path, FileMode.Create));
+            document.Open();
+            foreach (var h in Heights)
+            {
+                document.SetPageSize(new Rectangle(400, h));
+                document.NewPage();
+                var content = writer.DirectContent;
+                content.BeginText();
+                content.SetFontAndSize(BaseFont.CreateFont(), 12);
+                content.ShowTextAligned(Element.ALIGN_LEFT, "left column", 20, h - 50, 0);
+                content.ShowTextAligned(Element.ALIGN_LEFT, "right column", 220, h - 50, 0);
+                content.EndText();
+                content.AddImage(Image.GetInstance(2, 2, 3, 8, new byte[12]), 100, 0, 0, 50, 20, 20);
+            }
+            document.Close();
+            return path;
+        }
+
+        /// <summary>
+        /// Opens the file in a new main window and runs its queue to the end.
+        /// </summary>
+        public static PdfShowPage Open(MDIParent Parent, string FileName)
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var view = Parent.OpenFile(FileName);
+            var done = false;
+            Parent.ScheduleAction(() => { }, () => done = true);
+            var start = DateTime.Now;
+            while (!done && DateTime.Now - start < TimeSpan.FromSeconds(30))
+                Application.DoEvents();
+            Assert.True(done);
+            return view;
+        }
+
+        public static void Click(PdfShowPage View, string ItemName)
+        {
+            var item = (ToolStripItem)typeof(PdfShowPage)
+                .GetField(ItemName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(View);
+            item.PerformClick();
+        }
+
+        [Fact]
+        public void OpenShowsEveryPageAndItsText()
+        {
+            var view = Open(new MDIParent(), MakePdf(600));
+
+            Assert.Equal(new System.Drawing.RectangleF(0, 0, 400, 600), view.AnyBox);
+            Assert.Equal(new System.Drawing.Size(400, 600), view.Size);
+            Click(view, "autoToolStripMenuItem");
+            foreach (var word in new[] { new System.Drawing.PointF(25, 553), new System.Drawing.PointF(225, 553) })
+                Assert.Contains(view.CropAreas, a => a.Area.Contains(word));
+        }
+
+        [Fact]
+        public void PageBoxIsTheUnionOfPagesOfMixedSizes()
+        {
+            var view = Open(new MDIParent(), MakePdf(600, 800));
+
+            Assert.Equal(new System.Drawing.RectangleF(0, 0, 400, 800), view.AnyBox);
+        }
+    }
+}
