@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using iTextSharp.text;
 using iTextSharp.text.pdf;
 using iTextSharp.text.pdf.parser;
 
@@ -54,11 +55,39 @@ namespace pdfebookcutter
             return view;
         }
 
+        /// <summary>
+        /// Writes the active view's pages in ascending order, each once per crop area in the
+        /// areas' order, cropped to that area. Writes nothing with no view or no area.
+        /// </summary>
+        public void SaveFile(string FileName)
+        {
+            var view = ActiveMdiChild == null ? null : ActiveMdiChild.Controls.OfType<PdfShowPage>().FirstOrDefault();
+            if (view == null || !view.CropAreas.Any())
+                return;
+            var document = new Document();
+            var copy = new PdfCopy(document, new FileStream(FileName, FileMode.Create));
+            document.Open();
+            foreach (var p in view.PageNums.OrderBy(p => p))
+            {
+                foreach (var area in view.CropAreas)
+                {
+                    view.Reader.GetPageN(p).Put(PdfName.Cropbox, area.PdfValueArray);
+                    copy.AddPage(copy.GetImportedPage(view.Reader, p));
+                }
+            }
+            document.Close();
+        }
+
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (openFileDialog1.ShowDialog(this) == DialogResult.OK)
                 OpenFile(openFileDialog1.FileName);
         }
 
+        private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (saveFileDialog1.ShowDialog(this) == DialogResult.OK)
+                SaveFile(saveFileDialog1.FileName);
+        }
     }
 }

@@ -82,5 +82,38 @@ namespace pdfebookcutter.Tests
 
             Assert.Equal(new System.Drawing.RectangleF(0, 0, 400, 800), view.AnyBox);
         }
+
+        [Fact]
+        public void SaveAsWritesEachPageOncePerAreaInTheAreasOrder()
+        {
+            var parent = new MDIParent();
+            parent.Show();
+            var view = Open(parent, MakePdf(600, 600));
+            view.CropAreas.Add(new PdfShowPage.CropArea(new System.Drawing.RectangleF(10, 20, 180, 500)));
+            view.CropAreas.Add(new PdfShowPage.CropArea(new System.Drawing.RectangleF(210, 20, 180, 500)));
+            var path = Path.GetTempFileName();
+
+            parent.SaveFile(path);
+
+            var reader = new PdfReader(path);
+            Assert.Equal(4, reader.NumberOfPages);
+            var lefts = Enumerable.Range(1, 4).Select(p => reader.GetCropBox(p)).ToArray();
+            Assert.Equal(new float[] { 10, 210, 10, 210 }, lefts.Select(r => r.Left));
+            Assert.All(lefts, r => Assert.Equal(new[] { 20f, 180f, 500f }, new[] { r.Bottom, r.Width, r.Height }));
+        }
+
+        [Fact]
+        public void SaveAsWritesNothingWithoutDocumentOrArea()
+        {
+            var parent = new MDIParent();
+            parent.Show();
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+
+            parent.SaveFile(path);
+            Open(parent, MakePdf(600));
+            parent.SaveFile(path);
+
+            Assert.False(File.Exists(path));
+        }
     }
 }
