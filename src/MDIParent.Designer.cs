@@ -21,7 +21,12 @@ namespace pdfebookcutter
             this.saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.autoSpringToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.keepRatioToolStripLabel = new System.Windows.Forms.ToolStripLabel();
+            this.keepRatioToolStripTextBox = new System.Windows.Forms.ToolStripTextBox();
             this.menuStrip1.SuspendLayout();
+            this.toolStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip1
@@ -62,11 +67,42 @@ namespace pdfebookcutter
             // 
             this.saveFileDialog1.Filter = "PDF files (*.pdf)|*.pdf";
             // 
+            // toolStrip1
+            // 
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.autoSpringToolStripButton,
+            this.keepRatioToolStripLabel,
+            this.keepRatioToolStripTextBox});
+            this.toolStrip1.Name = "toolStrip1";
+            this.toolStrip1.Size = new System.Drawing.Size(800, 25);
+            // 
+            // autoSpringToolStripButton
+            // 
+            this.autoSpringToolStripButton.CheckOnClick = true;
+            this.autoSpringToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.autoSpringToolStripButton.Name = "autoSpringToolStripButton";
+            this.autoSpringToolStripButton.Size = new System.Drawing.Size(73, 22);
+            this.autoSpringToolStripButton.Text = "Auto Spring";
+            this.autoSpringToolStripButton.CheckedChanged += new System.EventHandler(this.autoSpringToolStripButton_CheckedChanged);
+            // 
+            // keepRatioToolStripLabel
+            // 
+            this.keepRatioToolStripLabel.Name = "keepRatioToolStripLabel";
+            this.keepRatioToolStripLabel.Size = new System.Drawing.Size(64, 22);
+            this.keepRatioToolStripLabel.Text = "Keep Ratio";
+            // 
+            // keepRatioToolStripTextBox
+            // 
+            this.keepRatioToolStripTextBox.Name = "keepRatioToolStripTextBox";
+            this.keepRatioToolStripTextBox.Size = new System.Drawing.Size(60, 25);
+            this.keepRatioToolStripTextBox.TextChanged += new System.EventHandler(this.keepRatioToolStripTextBox_TextChanged);
+            // 
             // MDIParent
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(800, 600);
+            this.Controls.Add(this.toolStrip1);
             this.Controls.Add(this.menuStrip1);
             this.IsMdiContainer = true;
             this.MainMenuStrip = this.menuStrip1;
@@ -74,6 +110,8 @@ namespace pdfebookcutter
             this.Text = "pdfebookcutter";
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
+            this.toolStrip1.ResumeLayout(false);
+            this.toolStrip1.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -85,5 +123,9 @@ namespace pdfebookcutter
         private System.Windows.Forms.ToolStripMenuItem saveAsToolStripMenuItem;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
+        private System.Windows.Forms.ToolStrip toolStrip1;
+        private System.Windows.Forms.ToolStripButton autoSpringToolStripButton;
+        private System.Windows.Forms.ToolStripLabel keepRatioToolStripLabel;
+        private System.Windows.Forms.ToolStripTextBox keepRatioToolStripTextBox;
     }
 }

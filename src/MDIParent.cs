@@ -19,6 +19,8 @@ namespace pdfebookcutter
         public MDIParent()
         {
             InitializeComponent();
+            // Mono sizes a tool strip's text box to its text, which leaves an empty one unseen.
+            keepRatioToolStripTextBox.TextBox.MinimumSize = new System.Drawing.Size(60, 0);
         }
 
         /// <summary>
@@ -88,6 +90,20 @@ namespace pdfebookcutter
         {
             if (saveFileDialog1.ShowDialog(this) == DialogResult.OK)
                 SaveFile(saveFileDialog1.FileName);
+        }
+
+        private void autoSpringToolStripButton_CheckedChanged(object sender, EventArgs e)
+        {
+            EditOptions.AutoSpring = autoSpringToolStripButton.Checked;
+        }
+
+        /// <summary>
+        /// Empty, or not a number, keeps no ratio.
+        /// </summary>
+        private void keepRatioToolStripTextBox_TextChanged(object sender, EventArgs e)
+        {
+            float ratio;
+            EditOptions.KeepRatio = float.TryParse(keepRatioToolStripTextBox.Text, out ratio) ? ratio : (float?)null;
         }
     }
 }

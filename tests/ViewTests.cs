@@ -56,11 +56,29 @@ namespace pdfebookcutter.Tests
             return view;
         }
 
-        public static void Click(PdfShowPage View, string ItemName)
+        /// <summary>
+        /// A private field of a form or control, such as a menu item.
+        /// </summary>
+        public static T Field<T>(object Owner, string Name)
         {
-            var item = (ToolStripItem)typeof(PdfShowPage)
-                .GetField(ItemName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(View);
-            item.PerformClick();
+            return (T)Owner.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Owner);
+        }
+
+        /// <summary>
+        /// Raises a mouse event (OnMouseDown, OnMouseMove, OnMouseUp, OnMouseClick) at a point of
+        /// the control, as a user's mouse does.
+        /// </summary>
+        public static void Mouse(Control View, string Event, int X, int Y, MouseButtons Button = MouseButtons.Left)
+        {
+            typeof(Control).GetMethod(Event, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(View, new object[] { new MouseEventArgs(Button, 1, X, Y, 0) });
+        }
+
+        public static void Drag(Control View, int X1, int Y1, int X2, int Y2)
+        {
+            Mouse(View, "OnMouseDown", X1, Y1);
+            Mouse(View, "OnMouseMove", X2, Y2);
+            Mouse(View, "OnMouseUp", X2, Y2);
         }
 
         [Fact]
@@ -70,7 +88,7 @@ namespace pdfebookcutter.Tests
 
             Assert.Equal(new System.Drawing.RectangleF(0, 0, 400, 600), view.AnyBox);
             Assert.Equal(new System.Drawing.Size(400, 600), view.Size);
-            Click(view, "autoToolStripMenuItem");
+            Field<ToolStripItem>(view, "autoToolStripMenuItem").PerformClick();
             foreach (var word in new[] { new System.Drawing.PointF(25, 553), new System.Drawing.PointF(225, 553) })
                 Assert.Contains(view.CropAreas, a => a.Area.Contains(word));
         }
@@ -114,6 +132,25 @@ namespace pdfebookcutter.Tests
             parent.SaveFile(path);
 
             Assert.False(File.Exists(path));
+        }
+
+        [Fact]
+        public void MainWindowOptionsKeepRatioAndSpringReleasedAreas()
+        {
+            var parent = new MDIParent();
+            var view = Open(parent, MakePdf(600));
+            var keepRatio = Field<ToolStripTextBox>(parent, "keepRatioToolStripTextBox");
+
+            keepRatio.Text = "2";
+            Drag(view, 100, 300, 140, 320);
+            Assert.Equal(2 * view.CropAreas[0].Width, view.CropAreas[0].Height);
+
+            keepRatio.Text = "";
+            Field<ToolStripItem>(parent, "autoSpringToolStripButton").PerformClick();
+            Drag(view, 10, 40, 60, 60);
+            var area = view.CropAreas[1].Area;
+            Assert.InRange(area.Left, 19, 21);
+            Assert.InRange(area.Bottom, 555, 565);
         }
     }
 }
