@@ -685,8 +685,9 @@ namespace pdfebookcutter
                 // normalize the area's rectangle.
                 SelectedArea.DoNormalizeRect();
                 // Normalizing first lets an area drawn right-to-left or top-to-bottom pass the
-                // emptiness check on its true size.
-                if (SelectedArea.IsEmpty)
+                // emptiness check on its true size. A copy that a Ctrl+click left on its original
+                // goes too, so the click only moves the area last.
+                if (SelectedArea.IsEmpty || CropAreas.Any(a => a != SelectedArea && a.Area == SelectedArea.Area))
                     CropAreas.Remove(SelectedArea);
               
                 // An area removed just above as empty can still be snapped here; snapping or ratio
@@ -727,8 +728,10 @@ namespace pdfebookcutter
         private void PdfShowPage_MouseClick(object sender, MouseEventArgs e)
         {
             var location = ToAbsLocation(e.Location);
+            // The click comes before the release, so the empty area that a press on empty space
+            // starts is still listed; it is passed over as mouse-up drops it.
             var SelectedArea = CropAreas.Where(
-                a => a.HitTest(location) != CropArea.HitTestFlag.Zero).FirstOrDefault();
+                a => !a.IsEmpty && a.HitTest(location) != CropArea.HitTestFlag.Zero).FirstOrDefault();
             // Ctrl-click sends the area under the cursor to the end of the order; with no area
             // there the Tag is null and MenuAction does nothing.
             if ((ModifierKeys & Keys.Control) == Keys.Control)
@@ -895,6 +898,7 @@ namespace pdfebookcutter
 
                 CropAreas.Add(new CropArea(n));
             }
+            Invalidate();
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace pdfebookcutter.Tests
         /// <summary>
         /// Writes a PDF with one page a height, 400 wide, each with two text columns and an image.
         /// </summary>
-        public static string MakePdf(params float[] Heights)
+        static string MakePdf(params float[] Heights)
         {
             var path = Path.GetTempFileName();
             var document = new Document(new Rectangle(400, Heights[0]));
@@ -43,7 +43,7 @@ namespace pdfebookcutter.Tests
         /// <summary>
         /// Opens the file in a new main window and runs its queue to the end.
         /// </summary>
-        public static PdfShowPage Open(MDIParent Parent, string FileName)
+        static PdfShowPage Open(MDIParent Parent, string FileName)
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var view = Parent.OpenFile(FileName);
@@ -59,7 +59,7 @@ namespace pdfebookcutter.Tests
         /// <summary>
         /// A private field of a form or control, such as a menu item.
         /// </summary>
-        public static T Field<T>(object Owner, string Name)
+        static T Field<T>(object Owner, string Name)
         {
             return (T)Owner.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Owner);
         }
@@ -68,13 +68,23 @@ namespace pdfebookcutter.Tests
         /// Raises a mouse event (OnMouseDown, OnMouseMove, OnMouseUp, OnMouseClick) at a point of
         /// the control, as a user's mouse does.
         /// </summary>
-        public static void Mouse(Control View, string Event, int X, int Y, MouseButtons Button = MouseButtons.Left)
+        static void Mouse(Control View, string Event, int X, int Y, MouseButtons Button = MouseButtons.Left)
         {
             typeof(Control).GetMethod(Event, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(View, new object[] { new MouseEventArgs(Button, 1, X, Y, 0) });
         }
 
-        public static void Drag(Control View, int X1, int Y1, int X2, int Y2)
+        /// <summary>
+        /// A click as Windows Forms raises it: the click comes before the release.
+        /// </summary>
+        static void Click(Control View, int X, int Y, MouseButtons Button)
+        {
+            Mouse(View, "OnMouseDown", X, Y, Button);
+            Mouse(View, "OnMouseClick", X, Y, Button);
+            Mouse(View, "OnMouseUp", X, Y, Button);
+        }
+
+        static void Drag(Control View, int X1, int Y1, int X2, int Y2)
         {
             Mouse(View, "OnMouseDown", X1, Y1);
             Mouse(View, "OnMouseMove", X2, Y2);
@@ -82,7 +92,7 @@ namespace pdfebookcutter.Tests
         }
 
         [Fact]
-        public void OpenShowsEveryPageAndItsText()
+        public void OpenShowsEveryPageAndAutoMakesAreasOverItsText()
         {
             var view = Open(new MDIParent(), MakePdf(600));
 
@@ -151,6 +161,69 @@ namespace pdfebookcutter.Tests
             var area = view.CropAreas[1].Area;
             Assert.InRange(area.Left, 19, 21);
             Assert.InRange(area.Bottom, 555, 565);
+        }
+
+        [Fact]
+        public void MouseDrawsResizesAndMovesAreas()
+        {
+            var view = Open(new MDIParent(), MakePdf(600));
+
+            Drag(view, 100, 300, 140, 320);
+            Assert.Equal(new System.Drawing.RectangleF(100, 280, 40.5f, 20.5f), view.CropAreas.Single().Area);
+            Click(view, 300, 500, MouseButtons.Left);
+            Assert.Single(view.CropAreas);
+            Drag(view, 138, 310, 158, 310);
+            Assert.Equal(new System.Drawing.RectangleF(100, 280, 60.5f, 20.5f), view.CropAreas[0].Area);
+            Drag(view, 120, 310, 130, 300);
+            Assert.Equal(new System.Drawing.RectangleF(110, 290, 60.5f, 20.5f), view.CropAreas[0].Area);
+        }
+
+        [Fact]
+        public void ContextMenuReordersAndRemovesTheAreaUnderTheCursor()
+        {
+            var view = Open(new MDIParent(), MakePdf(600));
+            var menu = Field<ContextMenuStrip>(view, "contextMenuStrip1");
+            var areas = new[] { 100, 200, 300 }.Select(x => new PdfShowPage.CropArea(
+                new System.Drawing.RectangleF(x, 100, 50, 50))).ToArray();
+            view.CropAreas.AddRange(areas);
+            Action<PdfShowPage.CropArea, string> use = (area, item) =>
+            {
+                Click(view, (int)area.X + 25, 600 - 125, MouseButtons.Right);
+                Assert.True(menu.Visible);
+                menu.Close();
+                Field<ToolStripItem>(view, item).PerformClick();
+            };
+
+            use(areas[2], "moveFirstToolStripMenuItem");
+            Assert.Equal(new[] { areas[2], areas[0], areas[1] }, view.CropAreas);
+            use(areas[0], "moveDownToolStripMenuItem");
+            use(areas[2], "moveLastToolStripMenuItem");
+            Assert.Equal(new[] { areas[1], areas[0], areas[2] }, view.CropAreas);
+            use(areas[0], "moveUpToolStripMenuItem");
+            use(areas[1], "removeToolStripMenuItem");
+            Assert.Equal(new[] { areas[0], areas[2] }, view.CropAreas);
+            Click(view, 500, 500, MouseButtons.Right);
+            Assert.False(menu.Visible);
+            use(areas[0], "removeAllToolStripMenuItem");
+            Assert.Empty(view.CropAreas);
+        }
+
+        [Fact]
+        public void SpringSnapsAnAreaToTheTextItTouchesOnly()
+        {
+            var view = Open(new MDIParent(), MakePdf(600));
+            var touching = new PdfShowPage.CropArea(new System.Drawing.RectangleF(10, 540, 30, 15));
+            var apart = new PdfShowPage.CropArea(new System.Drawing.RectangleF(300, 300, 20, 20));
+            view.CropAreas.AddRange(new[] { touching, apart });
+
+            Click(view, 15, 600 - 545, MouseButtons.Right);
+            Field<ToolStripItem>(view, "springToolStripMenuItem").PerformClick();
+            Click(view, 310, 600 - 310, MouseButtons.Right);
+            Field<ToolStripItem>(view, "springToolStripMenuItem").PerformClick();
+
+            Assert.InRange(touching.Left, 19, 21);
+            Assert.InRange(touching.Height, 5, 15);
+            Assert.Equal(new System.Drawing.RectangleF(300, 300, 20, 20), apart.Area);
         }
     }
 }
