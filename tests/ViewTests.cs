@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using pdfebookcutter;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -41,7 +40,7 @@ namespace pdfebookcutter.Tests
         }
 
         /// <summary>
-        /// Opens the file in a new main window and runs its queue to the end.
+        /// Opens the file in the main window and runs the window's queue to the end.
         /// </summary>
         static PdfShowPage Open(MDIParent Parent, string FileName)
         {
