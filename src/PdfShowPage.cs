@@ -73,8 +73,9 @@ namespace pdfebookcutter
                 else
                     last = i;
             }
-            // On empty input no run was opened, so this still yields one entry, "-2", and the
-            // joined page text is never empty.
+            // On empty input no run was opened, so nothing is yielded and the page text is empty.
+            if (from == -2)
+                yield break;
             if (from == last)
                 yield return last.ToString();
             else
@@ -137,14 +138,17 @@ namespace pdfebookcutter
                             {
                                 img = null;
                             }
+                            using (img)
                             if (img != null)
                             bg.DrawImage(img, r);
                         }
                         if (RenderData.imageRects.Any())
-                        bg.FillRectangles(new SD.SolidBrush(SD.Color.FromArgb(64, SD.Color.Yellow)),
+                        using (var brush = new SD.SolidBrush(SD.Color.FromArgb(64, SD.Color.Yellow)))
+                        bg.FillRectangles(brush,
                             RenderData.imageRects);
                         if (RenderData.alltextrects.Any())
-                        bg.FillRectangles(new SD.SolidBrush(SD.Color.FromArgb(64, SD.Color.Red)),
+                        using (var brush = new SD.SolidBrush(SD.Color.FromArgb(64, SD.Color.Red)))
+                        bg.FillRectangles(brush,
                             RenderData.alltextrects);
                     }
                     this.PdfImage.Target = renderedbitmap;
@@ -163,18 +167,21 @@ namespace pdfebookcutter
 
                 if (CropAreas.Any())
                 {
-                    var brush = new SD.SolidBrush(SD.Color.FromArgb(64, SD.Color.Blue));
-                    g.FillRectangles(brush,
-                        CropPaintAreas.ToArray());
-                    var pen = new SD.Pen(brush, GripperSize);
-                    pen.StartCap = LineCap.RoundAnchor;
-                    pen.EndCap = LineCap.ArrowAnchor;
-                    // The path through the area centres in list order shows the order the areas
-                    // are kept in, from a round start cap to an arrow end cap.
-                    g.DrawPath(pen, (new GraphicsPath(CropAreas.Select(a => a.MiddlePoint)
+                    using (var brush = new SD.SolidBrush(SD.Color.FromArgb(64, SD.Color.Blue)))
+                    using (var pen = new SD.Pen(brush, GripperSize))
+                    using (var path = new GraphicsPath(CropAreas.Select(a => a.MiddlePoint)
                         .ToArray(), Enumerable.Repeat((byte)(
                         PathPointType.Line | PathPointType.DashMode), CropAreas.Count).ToArray(),
-                        FillMode.Alternate)));
+                        FillMode.Alternate))
+                    {
+                        g.FillRectangles(brush,
+                            CropPaintAreas.ToArray());
+                        pen.StartCap = LineCap.RoundAnchor;
+                        pen.EndCap = LineCap.ArrowAnchor;
+                        // The path through the area centres in list order shows the order the areas
+                        // are kept in, from a round start cap to an arrow end cap.
+                        g.DrawPath(pen, path);
+                    }
                 }
             }
             catch(Exception)
@@ -812,10 +819,7 @@ namespace pdfebookcutter
 
         internal void RemoveAllAreas()
         {
-            MenuAction(Area =>
-            {
-                CropAreas.Clear();
-            });
+            removeAllToolStripMenuItem_Click(this, EventArgs.Empty);
         }
 
         private void springToolStripMenuItem_Click(object sender, EventArgs e)
@@ -828,10 +832,12 @@ namespace pdfebookcutter
 
         /// <summary>
         /// Shrinks or grows the area to span all text and image rectangles that touch it; with none
-        /// touching it is left unchanged.
+        /// touching, or before the pages are parsed, it is left unchanged.
         /// </summary>
         private void ShrinkArea(CropArea Area)
         {
+            if (RenderData == null)
+                return;
             var MatchingRects = RenderData.AllRects;
             var AreaRect = Area.NormalizedRect;
 
@@ -867,10 +873,13 @@ namespace pdfebookcutter
 
         /// <summary>
         /// A small k-means: three random centres, four rounds of assigning text rectangles to the
-        /// nearest centre and moving each centre to its group mean, then one area per group.
+        /// nearest centre and moving each centre to its group mean, then one area per group. Before
+        /// the pages are parsed the areas are left as they are.
         /// </summary>
         private void autoToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (RenderData == null)
+                return;
             CropAreas.Clear();
             var r = new Random();
             var Centers = Enumerable.Range(0, 3).Select(i => 

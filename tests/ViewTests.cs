@@ -163,6 +163,21 @@ namespace pdfebookcutter.Tests
         }
 
         [Fact]
+        public void WhileThePagesAreParsedSpringAndAutoKeepTheAreasAndRemoveAllClearsThem()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var parent = new MDIParent();
+            Field<ToolStripItem>(parent, "autoSpringToolStripButton").PerformClick();
+            var view = parent.OpenFile(MakePdf(600));
+
+            Drag(view, 100, 300, 140, 320);
+            Field<ToolStripItem>(view, "autoToolStripMenuItem").PerformClick();
+            Assert.Single(view.CropAreas);
+            typeof(PdfShowPage).GetMethod("RemoveAllAreas", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, null);
+            Assert.Empty(view.CropAreas);
+        }
+
+        [Fact]
         public void MouseDrawsResizesAndMovesAreas()
         {
             var view = Open(new MDIParent(), MakePdf(600));
