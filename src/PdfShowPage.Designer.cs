@@ -132,11 +132,11 @@ namespace pdfebookcutter
             this.Name = "PdfShowPage";
             this.Size = new System.Drawing.Size(507, 659);
             this.Load += new System.EventHandler(this.PdfShowPage_Load);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.panel1_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.PdfShowPage_Paint);
             this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PdfShowPage_MouseClick);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.panel1_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.panel1_MouseMove);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.panel1_MouseUp);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.PdfShowPage_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.PdfShowPage_MouseMove);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.PdfShowPage_MouseUp);
             this.Resize += new System.EventHandler(this.PdfShowPage_Resize);
             this.contextMenuStrip1.ResumeLayout(false);
             this.ResumeLayout(false);

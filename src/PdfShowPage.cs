@@ -94,7 +94,7 @@ namespace pdfebookcutter
             return SD.RectangleF.FromLTRB(values[0].FloatValue, values[1].FloatValue,
                 values[2].FloatValue, values[3].FloatValue);
         }
-        private void panel1_Paint(object sender, PaintEventArgs e)
+        private void PdfShowPage_Paint(object sender, PaintEventArgs e)
         {
             try
             {
@@ -644,7 +644,7 @@ namespace pdfebookcutter
         }
 
 
-        private void panel1_MouseDown(object sender, MouseEventArgs e)
+        private void PdfShowPage_MouseDown(object sender, MouseEventArgs e)
         {
             DraggingStartPoint = ToAbsLocation(e.Location);
             SelectedArea = CropAreas.Where(
@@ -685,7 +685,7 @@ namespace pdfebookcutter
         }
 
         SD.PointF? DraggingStartPoint { get; set; }
-        private void panel1_MouseUp(object sender, MouseEventArgs e)
+        private void PdfShowPage_MouseUp(object sender, MouseEventArgs e)
         {
             if (SelectedArea != null)
             {
@@ -714,7 +714,7 @@ namespace pdfebookcutter
             Invalidate();
         }
 
-        private void panel1_MouseMove(object sender, MouseEventArgs e)
+        private void PdfShowPage_MouseMove(object sender, MouseEventArgs e)
         {
             if (DraggingStartPoint == null || SelectedArea == null
                 || HitTestInfo == null)
