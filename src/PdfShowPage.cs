@@ -401,7 +401,7 @@ namespace pdfebookcutter
             /// left and right grippers never overlap. Example: width 12 gives a strip 5 wide at the
             /// right edge.
             /// </summary>
-            public SD.RectangleF r
+            public SD.RectangleF RightGripper
             {
                 get
                 {
@@ -413,7 +413,7 @@ namespace pdfebookcutter
                 }
             }
 
-            public SD.RectangleF t
+            public SD.RectangleF TopGripper
             {
                 get
                 {
@@ -425,7 +425,7 @@ namespace pdfebookcutter
                 }
             }
 
-            public SD.RectangleF b
+            public SD.RectangleF BottomGripper
             {
                 get
                 {
@@ -437,7 +437,7 @@ namespace pdfebookcutter
                 }
             }
 
-            public SD.RectangleF l
+            public SD.RectangleF LeftGripper
             {
                 get
                 {
@@ -452,10 +452,10 @@ namespace pdfebookcutter
                 get
                 {
                     yield return NormalizedRect;
-                    yield return r;
-                    yield return t;
-                    yield return b;
-                    yield return l;
+                    yield return RightGripper;
+                    yield return TopGripper;
+                    yield return BottomGripper;
+                    yield return LeftGripper;
                 }
             }
 
@@ -468,16 +468,16 @@ namespace pdfebookcutter
                 // right
                 HitTestFlag flags = HitTestFlag.Zero;
 
-                if (r.Contains(p))
+                if (RightGripper.Contains(p))
                     flags |= HitTestFlag.Right;
 
-                if (l.Contains(p))
+                if (LeftGripper.Contains(p))
                     flags |= HitTestFlag.Left;
 
-                if (t.Contains(p))
+                if (TopGripper.Contains(p))
                     flags |= HitTestFlag.Top;
 
-                if (b.Contains(p))
+                if (BottomGripper.Contains(p))
                     flags |= HitTestFlag.Bottom;
 
                 // Contains on the raw rectangle returns false while the width or height is
