@@ -589,12 +589,11 @@ namespace pdfebookcutter
         protected static SD.RectangleF RetrieveRect(TextRenderInfo t)
         {
             // union of areas of baseline, ascentLine, descendLine
-            var union = SD.RectangleF.Union(
+            return SD.RectangleF.Union(
                 SD.RectangleF.Union(
                     ToRectangle(t.GetBaseline().GetBoundingRectange()),
                     ToRectangle(t.GetAscentLine().GetBoundingRectange())),
                     ToRectangle(t.GetDescentLine().GetBoundingRectange()));
-            return union;
         }
 
         protected static SD.RectangleF RetrieveImageRect(ImageRenderInfo i)
@@ -608,12 +607,11 @@ namespace pdfebookcutter
 
             // Top takes the upper Y and bottom the lower Y, so the rectangle can come out with
             // negative height; callers pass it through Normalize before using it as a highlight.
-            var rInitial = SD.RectangleF.FromLTRB(pdfLowerLeft.X,
+            return SD.RectangleF.FromLTRB(pdfLowerLeft.X,
                 pdfUpperRight.Y,
                 pdfUpperRight.X,
                pdfLowerLeft.Y
                );
-            return rInitial;
         }
 
         private SD.Drawing2D.Matrix ToGDIMatrix(iTextSharp.text.pdf.parser.Matrix pdfMatrix)
@@ -846,8 +844,7 @@ namespace pdfebookcutter
             if (rects.Length == 0)
                 return;
 
-            SD.RectangleF n = GetSpanningArea(rects);
-            Area.Area = n;
+            Area.Area = GetSpanningArea(rects);
             Area.DoNormalizeRect();
         }
 
@@ -860,8 +857,7 @@ namespace pdfebookcutter
             var right = MatchingRects.Max(r => r.Right);
             var top = MatchingRects.Min(r => r.Top);
             var bottom = MatchingRects.Max(r => r.Bottom);
-            var n = SD.RectangleF.FromLTRB(left, top, right, bottom);
-            return n;
+            return SD.RectangleF.FromLTRB(left, top, right, bottom);
         }
 
 
@@ -903,9 +899,7 @@ namespace pdfebookcutter
 
             foreach (var a in Matchescp)
             {
-                var n = GetSpanningArea(a);
-
-                CropAreas.Add(new CropArea(n));
+                CropAreas.Add(new CropArea(GetSpanningArea(a)));
             }
             Invalidate();
         }
@@ -913,11 +907,11 @@ namespace pdfebookcutter
         /// <summary>
         /// The mean of rectangle corners (X and Y), not of rectangle centres.
         /// </summary>
-        SD.PointF MeanPoint(IEnumerable<SD.RectangleF> iEnumerable)
+        SD.PointF MeanPoint(IEnumerable<SD.RectangleF> Rects)
         {
             // calc mean values
-            return new SD.PointF((float)iEnumerable.Average(r => r.X),
-                (float)iEnumerable.Average(r => r.Y));
+            return new SD.PointF(Rects.Average(r => r.X),
+                Rects.Average(r => r.Y));
         }
 
         /// <summary>
